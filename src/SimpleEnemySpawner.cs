@@ -29,8 +29,8 @@ public class SimpleEnemySpawner : MonoBehaviour
     {
         while (true)
         {
-            // The lower bound here is the Inspector's MinSpawnTime.
-            yield return (object)new WaitForSeconds(UnityEngine.Random.Range(this.MinSpawnTime, this.SpawnTime));
+            // The lower bound is MinSpawnTime2, which shrinks from the Inspector's MinSpawnTime.
+            yield return (object)new WaitForSeconds(UnityEngine.Random.Range(this.MinSpawnTime2, this.SpawnTime));
             // The spawn x is kept inside 5%..95% of the viewport.
             float randPoint = UnityEngine.Random.Range(0.05f, 0.95f);
             UnityEngine.Object.Instantiate((UnityEngine.Object)this.enemy[UnityEngine.Random.Range(0, this.enemyLength)], (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));

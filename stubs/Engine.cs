@@ -23,6 +23,7 @@ namespace UnityEngine
         internal static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
         internal static bool loading;
         internal static string levelToLoad;
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly List<Routine> routines = new List<Routine>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static double time;
@@ -131,7 +132,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     var pair = (colliders[i], colliders[j]);
-                    if (!Ignored(pair.Item1.gameObject.layer, pair.Item2.gameObject.layer) && Overlap(pair.Item1, pair.Item2))
+                    if (!ignoredLayers.Contains(LayerPair(pair.Item1.gameObject.layer, pair.Item2.gameObject.layer)) && Overlap(pair.Item1, pair.Item2))
                     {
                         now.Add(pair);
                         if (!touching.Contains(pair))
@@ -149,7 +150,7 @@ namespace UnityEngine
             }
         }
 
-        internal static bool Ignored(int layer1, int layer2) => ignoredLayers.Contains((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+        internal static (int, int) LayerPair(int layer1, int layer2) => (Math.Min(layer1, layer2), Math.Max(layer1, layer2));
 
         static bool Overlap(Collider a, Collider b)
         {
@@ -181,8 +182,12 @@ namespace UnityEngine
         // returns IEnumerator is started as a coroutine of the component.
         internal static bool Call(Component component, string methodName, object value)
         {
-            var method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1);
+            var key = (component.GetType(), methodName);
+            if (!methods.TryGetValue(key, out var method))
+            {
+                methods[key] = method = key.Item1.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1);
+            }
             if (method == null)
             {
                 return false;
@@ -265,7 +270,7 @@ namespace UnityEngine
     public static class Physics
     {
         public static void IgnoreLayerCollision(int layer1, int layer2) =>
-            Engine.ignoredLayers.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+            Engine.ignoredLayers.Add(Engine.LayerPair(layer1, layer2));
     }
 
     // Kept in a small text file in the working folder, so that the values survive to the next run.

@@ -57,6 +57,7 @@ namespace UnityEngine
             }
             drawn.Clear();
             Application.loadedLevelName = name;
+            // As when the engine loads a scene, OnEnable comes once every object of it is made and filled in.
             loading = true;
             scenes(name);
             loading = false;

@@ -166,7 +166,11 @@ public class EnemySpawn : MonoBehaviour
                 }
             }
             // The unlocked count is recomputed every spawn. It also reflects decrements made by
-            // HeatUP.
+            // HeatUP, and once every kind is unlocked it stays at the array's length.
+            if (this.hiddenEnemy < 0)
+            {
+                this.hiddenEnemy = 0;
+            }
             this.enemyLength = ((Array)this.enemy).Length - this.hiddenEnemy;
             // The upper wait shrinks 1 second per 200 spawns. For example, MaxSpawnTime 3 at count
             // 200 gives 2.
@@ -224,7 +228,8 @@ public class EnemySpawn : MonoBehaviour
     }
 
     /// <summary>
-    /// Reached by message, this unlocks one more enemy type from the next recompute onward.
+    /// Reached by message, this unlocks one more enemy type, if one is still hidden, from the next
+    /// recompute onward.
     /// </summary>
     public virtual void HeatUP()
     {

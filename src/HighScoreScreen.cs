@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HighScoreScreen : MonoBehaviour {
 	public int score;
-	int sw = Screen.width, sh = Screen.height;
+	int sw, sh;
 
 	public GUIStyle labelStyle;
 	public GUIStyle labelStyle2;
@@ -15,7 +15,8 @@ public class HighScoreScreen : MonoBehaviour {
 
 	public void OnGUI(){
 
-		// Positions are fractions of the screen size read when the object was created.
+		// Positions are fractions of the screen size, read each time it is drawn.
+		sw = Screen.width; sh = Screen.height;
 		GUI.Label(new Rect(0, sh/5, sw, sh/6),"HIGH SCORE",labelStyle);
 		GUI.Label(new Rect(0, sh/3, sw, sh/6),""+ score ,labelStyle2);
 

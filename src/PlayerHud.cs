@@ -49,6 +49,8 @@ public class PlayerHud : MonoBehaviour
     {
         // The energy bar sits in the right third of the screen and is 1/20 of the height tall.
         // Integer division on sw and sh drops any remainder.
+        this.sw = Screen.width;
+        this.sh = Screen.height;
         GUI.BeginGroup((Rect)new Rect((float)(this.sw / 3 * 2), (float)(this.sh / 100), (float)(this.sw / 3), (float)(this.sh / 20)));
         Rect screenRect = (Rect)new Rect((float)0, (float)0, (float)(this.sw / 3), (float)(this.sh / 20));
         GUI.DrawTexture((Rect)screenRect, (Texture)this.bgImage, (ScaleMode)ScaleMode.StretchToFill, (bool)true, (float)10f);
@@ -97,10 +99,6 @@ public class PlayerHud : MonoBehaviour
     public PlayerHud()
     {
         this.playerEnergy = (float)1;
-        // Screen size is read once at construction, so the bar does not follow later resolution
-        // changes.
-        this.sw = Screen.width;
-        this.sh = Screen.height;
     }
 
     private string state;

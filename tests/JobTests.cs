@@ -15,7 +15,12 @@ public class JobTests : GameTest
         Assert.Contains(("button", new Rect(225, 560, 450, 266), ""), Engine.drawn);
         Assert.Contains(Engine.drawn, d => d.kind == "label" && d.text == "HIGH SCORE");
         Assert.Contains(Engine.drawn, d => d.kind == "label" && d.text == "42");
-        Engine.click = new Vector2(450, 600);
+        // After a resize or rotation the screen follows the new size.
+        Screen.width = 600;
+        Screen.height = 1000;
+        Engine.Frame(1 / 60f);
+        Assert.Contains(("label", new Rect(0, 200, 600, 166), "HIGH SCORE"), Engine.drawn);
+        Engine.click = new Vector2(300, 400);
         Engine.Frame(1 / 60f);
         Assert.Equal("Main2", Application.loadedLevelName);
 
@@ -149,6 +154,9 @@ public class JobTests : GameTest
         Assert.Equal(300, Engine.drawn[0].rect.width);
         Assert.Equal(0.5f * 900 / 3 - 6, Engine.drawn[2].rect.width);
         Assert.Equal(603, Engine.drawn[2].rect.x);
+        Screen.width = 600;
+        Engine.Frame(1 / 60f);
+        Assert.Equal(0.5f * 600 / 3 - 6, Engine.drawn[2].rect.width);
     }
 
     [Theory]

@@ -177,6 +177,12 @@ public class RuleTests : GameTest
         }
         Assert.Subset(enemies.Take(4).Select(e => e.name + "(Clone)").ToHashSet(), names);
         Assert.Contains(enemies[3].name + "(Clone)", names);
+        // Past all 17 milestones as well, no kind is left to unlock and the spawning goes on.
+        for (int frame = 0; frame < 4000 && Spawner.EnemyCounter < 800; frame++)
+        {
+            Engine.Frame(0.5f);
+        }
+        Assert.Equal(800, (float)Spawner.EnemyCounter);
     }
 
     // The spawn rolls the x, the enemy and then the bonus: 0, 100, 200, 7 and (EnemySpawn only) 8 bring one.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,13 +14,13 @@ public class PlayerHud : MonoBehaviour
         if (this.state != "game over")
         {
             this.score += _score;
-            this.scoreText.text = RuntimeServices.op_Addition("SCORE:", this.score.ToString());
+            this.scoreText.text = "SCORE:" + this.score;
         }
     }
 
     public virtual void Start()
     {
-        this.scoreText.text = RuntimeServices.op_Addition("SCORE:", this.score.ToString());
+        this.scoreText.text = "SCORE:" + this.score;
     }
 
     public virtual IEnumerator PlayerDead()

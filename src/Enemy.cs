@@ -9,14 +9,14 @@ public class Enemy : MonoBehaviour
 {
     public virtual void Start()
     {
-        Vector3 position = (Vector3)this.transform.position;
+        Vector3 force = this.transform.position;
         // Random.Range on floats takes its bounds in either order. The negated velocities make the
         // push point along -z, toward the player.
-        position.z = UnityEngine.Random.Range(-this.MinVelocity, -this.MaxVelocity);
-        position.x = (float)0;
+        force.z = UnityEngine.Random.Range(-this.MinVelocity, -this.MaxVelocity);
+        force.x = 0;
         // The fire interval is rolled once per enemy, so each enemy keeps its own rhythm.
         this.bulletInterval = UnityEngine.Random.Range(this.MinBulletInterval, this.MaxBulletInterval);
-        this.GetComponent<Rigidbody>().AddForce((Vector3)position);
+        this.GetComponent<Rigidbody>().AddForce(force);
         // MoveX is a fixed sideways step added every frame, between -MaxMoveX and MaxMoveX.
         this.MoveX = UnityEngine.Random.Range(-this.MaxMoveX, this.MaxMoveX);
     }
@@ -28,11 +28,11 @@ public class Enemy : MonoBehaviour
         {
             this.GetComponent<AudioSource>().PlayOneShot(this.ShotSound, (float)0.6f);
             this.bulletTime = (float)0;
-            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.enemyBulletPrefab, (Vector3)this.transform.position, (Quaternion)this.transform.rotation);
-            Vector3 vector = (Vector3)gameObject.transform.position;
-            vector.z = (float)(-this.BulletVelocity);
-            vector.x = (float)0;
-            gameObject.GetComponent<Rigidbody>().AddForce((Vector3)vector);
+            GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(this.enemyBulletPrefab, this.transform.position, this.transform.rotation);
+            Vector3 force = bullet.transform.position;
+            force.z = -this.BulletVelocity;
+            force.x = 0;
+            bullet.GetComponent<Rigidbody>().AddForce(force);
         }
         float newX = (float)(this.transform.position.x + this.MoveX);
         Vector3 position = (Vector3)this.transform.position;
@@ -76,12 +76,12 @@ public class Enemy : MonoBehaviour
         int dropRoll = UnityEngine.Random.Range(0, 7);
         if (dropRoll == 1)
         {
-            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.ItemPrefab[UnityEngine.Random.Range(0, ((Array)this.ItemPrefab).Length)], (Vector3)this.transform.position, (Quaternion)this.transform.rotation);
-            Vector3 vector = (Vector3)gameObject.transform.position;
+            GameObject item = (GameObject)UnityEngine.Object.Instantiate(this.ItemPrefab[UnityEngine.Random.Range(0, this.ItemPrefab.Length)], this.transform.position, this.transform.rotation);
+            Vector3 force = item.transform.position;
             // The item is pushed along -z with a fixed force of 2500.
-            vector.z = (float)(-2500);
-            vector.x = (float)0;
-            gameObject.GetComponent<Rigidbody>().AddForce((Vector3)vector);
+            force.z = -2500;
+            force.x = 0;
+            item.GetComponent<Rigidbody>().AddForce(force);
         }
         UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
     }

@@ -9,12 +9,12 @@ public class Enemy2 : MonoBehaviour
 {
     public virtual void Start()
     {
-        Vector3 position = (Vector3)this.transform.position;
+        Vector3 force = this.transform.position;
         // The bounds are negated so the push goes along -z. Float Range accepts them reversed.
-        position.z = UnityEngine.Random.Range(-this.MinVelocity, -this.MaxVelocity);
-        position.x = (float)0;
+        force.z = UnityEngine.Random.Range(-this.MinVelocity, -this.MaxVelocity);
+        force.x = 0;
         this.bulletInterval = UnityEngine.Random.Range(this.MinBulletInterval, this.MaxBulletInterval);
-        this.GetComponent<Rigidbody>().AddForce((Vector3)position);
+        this.GetComponent<Rigidbody>().AddForce(force);
         this.MoveX = UnityEngine.Random.Range(-this.MaxMoveX, this.MaxMoveX);
     }
 
@@ -24,11 +24,11 @@ public class Enemy2 : MonoBehaviour
         {
             this.GetComponent<AudioSource>().PlayOneShot(this.ShotSound, (float)0.6f);
             this.bulletTime = (float)0;
-            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.enemyBulletPrefab, (Vector3)this.transform.position, (Quaternion)this.transform.rotation);
-            Vector3 vector = (Vector3)gameObject.transform.position;
-            vector.z = (float)(-this.BulletVelocity);
-            vector.x = (float)0;
-            gameObject.GetComponent<Rigidbody>().AddForce((Vector3)vector);
+            GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(this.enemyBulletPrefab, this.transform.position, this.transform.rotation);
+            Vector3 force = bullet.transform.position;
+            force.z = -this.BulletVelocity;
+            force.x = 0;
+            bullet.GetComponent<Rigidbody>().AddForce(force);
         }
         float newX = (float)(this.transform.position.x + this.MoveX);
         Vector3 position = (Vector3)this.transform.position;
@@ -67,11 +67,11 @@ public class Enemy2 : MonoBehaviour
         UnityEngine.Object.Instantiate((UnityEngine.Object)this.explodePrefab, (Vector3)this.transform.position, (Quaternion)Quaternion.AngleAxis((float)90, (Vector3)Vector3.right));
         // There is no roll here. A kill always drops one random item, so ItemPrefab must not be
         // empty.
-        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.ItemPrefab[UnityEngine.Random.Range(0, ((Array)this.ItemPrefab).Length)], (Vector3)this.transform.position, (Quaternion)this.transform.rotation);
-        Vector3 vector = (Vector3)gameObject.transform.position;
-        vector.z = (float)(-2500);
-        vector.x = (float)0;
-        gameObject.GetComponent<Rigidbody>().AddForce((Vector3)vector);
+        GameObject item = (GameObject)UnityEngine.Object.Instantiate(this.ItemPrefab[UnityEngine.Random.Range(0, this.ItemPrefab.Length)], this.transform.position, this.transform.rotation);
+        Vector3 force = item.transform.position;
+        force.z = -2500;
+        force.x = 0;
+        item.GetComponent<Rigidbody>().AddForce(force);
         UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
     }
 

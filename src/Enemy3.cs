@@ -9,11 +9,11 @@ public class Enemy3 : MonoBehaviour
 {
     public virtual void Start()
     {
-        Vector3 position = (Vector3)this.transform.position;
-        position.z = UnityEngine.Random.Range(-this.MinVelocity, -this.MaxVelocity);
-        position.x = (float)0;
+        Vector3 force = this.transform.position;
+        force.z = UnityEngine.Random.Range(-this.MinVelocity, -this.MaxVelocity);
+        force.x = 0;
         this.bulletInterval = UnityEngine.Random.Range(this.MinBulletInterval, this.MaxBulletInterval);
-        this.GetComponent<Rigidbody>().AddForce((Vector3)position);
+        this.GetComponent<Rigidbody>().AddForce(force);
         this.MoveX = UnityEngine.Random.Range(-this.MaxMoveX, this.MaxMoveX);
         // The array length is cached once, so changes to the array after Start are not seen.
         this.bulletlength = ((Array)this.enemyBulletPrefab).Length;
@@ -26,11 +26,11 @@ public class Enemy3 : MonoBehaviour
             this.GetComponent<AudioSource>().PlayOneShot(this.ShotSound, (float)0.6f);
             this.bulletTime = (float)0;
             // The upper bound is exclusive, so every index from 0 to bulletlength-1 can be chosen.
-            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.enemyBulletPrefab[UnityEngine.Random.Range(0, this.bulletlength)], (Vector3)this.transform.position, (Quaternion)this.transform.rotation);
-            Vector3 vector = (Vector3)gameObject.transform.position;
-            vector.z = (float)(-this.BulletVelocity);
-            vector.x = (float)0;
-            gameObject.GetComponent<Rigidbody>().AddForce((Vector3)vector);
+            GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(this.enemyBulletPrefab[UnityEngine.Random.Range(0, this.bulletlength)], this.transform.position, this.transform.rotation);
+            Vector3 force = bullet.transform.position;
+            force.z = -this.BulletVelocity;
+            force.x = 0;
+            bullet.GetComponent<Rigidbody>().AddForce(force);
         }
         float newX = (float)(this.transform.position.x + this.MoveX);
         Vector3 position = (Vector3)this.transform.position;
@@ -69,11 +69,11 @@ public class Enemy3 : MonoBehaviour
         int dropRoll = UnityEngine.Random.Range(0, 7);
         if (dropRoll == 1)
         {
-            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.ItemPrefab[UnityEngine.Random.Range(0, ((Array)this.ItemPrefab).Length)], (Vector3)this.transform.position, (Quaternion)this.transform.rotation);
-            Vector3 vector = (Vector3)gameObject.transform.position;
-            vector.z = (float)(-2500);
-            vector.x = (float)0;
-            gameObject.GetComponent<Rigidbody>().AddForce((Vector3)vector);
+            GameObject item = (GameObject)UnityEngine.Object.Instantiate(this.ItemPrefab[UnityEngine.Random.Range(0, this.ItemPrefab.Length)], this.transform.position, this.transform.rotation);
+            Vector3 force = item.transform.position;
+            force.z = -2500;
+            force.x = 0;
+            item.GetComponent<Rigidbody>().AddForce(force);
         }
         UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
     }

@@ -9,10 +9,10 @@ public class HorizontalDropEnemy : MonoBehaviour
 {
     public virtual void Start()
     {
-        Vector3 position = (Vector3)this.transform.position;
-        position.z = UnityEngine.Random.Range(-this.MinVelocity, -this.MaxVelocity);
-        position.x = (float)0;
-        this.GetComponent<Rigidbody>().AddForce((Vector3)position);
+        Vector3 force = this.transform.position;
+        force.z = UnityEngine.Random.Range(-this.MinVelocity, -this.MaxVelocity);
+        force.x = 0;
+        this.GetComponent<Rigidbody>().AddForce(force);
         // The sideways step is rolled once and added every frame.
         this.MoveX = UnityEngine.Random.Range(-this.MaxMoveX, this.MaxMoveX);
     }
@@ -56,11 +56,11 @@ public class HorizontalDropEnemy : MonoBehaviour
         int dropRoll = UnityEngine.Random.Range(0, this.kakuritu);
         if (dropRoll == 0)
         {
-            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.ItemPrefab[UnityEngine.Random.Range(0, ((Array)this.ItemPrefab).Length)], (Vector3)this.transform.position, (Quaternion)this.transform.rotation);
-            Vector3 vector = (Vector3)gameObject.transform.position;
-            vector.z = (float)(-2500);
-            vector.x = (float)0;
-            gameObject.GetComponent<Rigidbody>().AddForce((Vector3)vector);
+            GameObject item = (GameObject)UnityEngine.Object.Instantiate(this.ItemPrefab[UnityEngine.Random.Range(0, this.ItemPrefab.Length)], this.transform.position, this.transform.rotation);
+            Vector3 force = item.transform.position;
+            force.z = -2500;
+            force.x = 0;
+            item.GetComponent<Rigidbody>().AddForce(force);
         }
         UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
     }

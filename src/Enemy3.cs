@@ -16,7 +16,7 @@ public class Enemy3 : MonoBehaviour
         this.GetComponent<Rigidbody>().AddForce(force);
         this.MoveX = UnityEngine.Random.Range(-this.MaxMoveX, this.MaxMoveX);
         // The array length is cached once, so changes to the array after Start are not seen.
-        this.bulletlength = ((Array)this.enemyBulletPrefab).Length;
+        this.bulletlength = this.enemyBulletPrefab.Length;
     }
 
     public virtual void Update()

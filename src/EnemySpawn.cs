@@ -15,7 +15,7 @@ public class EnemySpawn : MonoBehaviour
         // next one, so the array must be ordered from easiest to hardest and hold more than 17
         // entries.
         this.hiddenEnemy = 17;
-        this.enemyLength = ((Array)this.enemy).Length - this.hiddenEnemy;
+        this.enemyLength = this.enemy.Length - this.hiddenEnemy;
         this.EnemyCounter = (float)0;
         this.MinSpawnTime = 1f;
         this.SpawnTime = 3f;
@@ -36,7 +36,7 @@ public class EnemySpawn : MonoBehaviour
             // The spawn x stays inside 5%..95% of the viewport, so enemies never appear half
             // off-screen. Z 80 is the depth from the camera.
             float randPoint = UnityEngine.Random.Range(0.05f, 0.95f);
-            UnityEngine.Object.Instantiate((UnityEngine.Object)this.enemy[UnityEngine.Random.Range(0, this.enemyLength)], (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));
+            UnityEngine.Object.Instantiate(this.enemy[UnityEngine.Random.Range(0, this.enemyLength)], UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, 1, 80)), new Quaternion(0, 0, 0, 0));
             // The counter is capped at 1000. It only rises, so each milestone below fires exactly
             // once.
             if (!(this.EnemyCounter >= 1000))
@@ -171,7 +171,7 @@ public class EnemySpawn : MonoBehaviour
             {
                 this.hiddenEnemy = 0;
             }
-            this.enemyLength = ((Array)this.enemy).Length - this.hiddenEnemy;
+            this.enemyLength = this.enemy.Length - this.hiddenEnemy;
             // The upper wait shrinks 1 second per 200 spawns. For example, MaxSpawnTime 3 at count
             // 200 gives 2.
             this.SpawnTime = (float)(this.MaxSpawnTime - this.EnemyCounter / (float)200);
@@ -189,36 +189,35 @@ public class EnemySpawn : MonoBehaviour
             }
             // Each bonus value has a 1 in 350 chance per spawn. Only 0, 100, 200, 7 and 8 spawn
             // anything.
-            int bonusRoll = UnityEngine.Random.Range(0, 350);
-            int bonus = bonusRoll;
+            int bonus = UnityEngine.Random.Range(0, 350);
             if (bonus == 0)
             {
                 // The bonus appears at the same x as the enemy just spawned.
-                UnityEngine.Object.Instantiate((UnityEngine.Object)this.kingPrefab, (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));
+                UnityEngine.Object.Instantiate(this.kingPrefab, UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, 1, 80)), new Quaternion(0, 0, 0, 0));
             }
             else
             {
                 if (bonus == 100)
                 {
-                    UnityEngine.Object.Instantiate((UnityEngine.Object)this.hartPrefab, (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));
+                    UnityEngine.Object.Instantiate(this.hartPrefab, UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, 1, 80)), new Quaternion(0, 0, 0, 0));
                 }
                 else
                 {
                     if (bonus == 200)
                     {
-                        UnityEngine.Object.Instantiate((UnityEngine.Object)this.tresurePrefab, (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));
+                        UnityEngine.Object.Instantiate(this.tresurePrefab, UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, 1, 80)), new Quaternion(0, 0, 0, 0));
                     }
                     else
                     {
                         if (bonus == 7)
                         {
-                            UnityEngine.Object.Instantiate((UnityEngine.Object)this.starPrefab, (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));
+                            UnityEngine.Object.Instantiate(this.starPrefab, UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, 1, 80)), new Quaternion(0, 0, 0, 0));
                         }
                         else
                         {
                             if (bonus == 8)
                             {
-                                UnityEngine.Object.Instantiate((UnityEngine.Object)this.nikuPrefab, (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));
+                                UnityEngine.Object.Instantiate(this.nikuPrefab, UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, 1, 80)), new Quaternion(0, 0, 0, 0));
                             }
                         }
                     }

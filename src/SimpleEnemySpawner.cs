@@ -14,7 +14,7 @@ public class SimpleEnemySpawner : MonoBehaviour
         // The enemy array must hold more than 7 prefabs, ordered from easiest to hardest. Only the
         // first Length-7 can spawn at first.
         this.hiddenEnemy = 7;
-        this.enemyLength = ((Array)this.enemy).Length - this.hiddenEnemy;
+        this.enemyLength = this.enemy.Length - this.hiddenEnemy;
         this.EnemyCounter = (float)0;
         this.SpawnTime = (float)this.MaxSpawnTime;
         this.MinSpawnTime2 = (float)this.MinSpawnTime;
@@ -33,7 +33,7 @@ public class SimpleEnemySpawner : MonoBehaviour
             yield return (object)new WaitForSeconds(UnityEngine.Random.Range(this.MinSpawnTime2, this.SpawnTime));
             // The spawn x is kept inside 5%..95% of the viewport.
             float randPoint = UnityEngine.Random.Range(0.05f, 0.95f);
-            UnityEngine.Object.Instantiate((UnityEngine.Object)this.enemy[UnityEngine.Random.Range(0, this.enemyLength)], (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));
+            UnityEngine.Object.Instantiate(this.enemy[UnityEngine.Random.Range(0, this.enemyLength)], UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, 1, 80)), new Quaternion(0, 0, 0, 0));
             // The counter stops at 1000. Since it only increases, each milestone fires once.
             if (!(this.EnemyCounter >= 1000))
             {
@@ -89,7 +89,7 @@ public class SimpleEnemySpawner : MonoBehaviour
                     }
                 }
             }
-            this.enemyLength = ((Array)this.enemy).Length - this.hiddenEnemy;
+            this.enemyLength = this.enemy.Length - this.hiddenEnemy;
             // The upper wait drops 1 second per 200 spawns, down to a 1.5 floor. For example,
             // MaxSpawnTime 3 hits the floor at count 300.
             this.SpawnTime = (float)(this.MaxSpawnTime - this.EnemyCounter / (float)200);
@@ -104,29 +104,28 @@ public class SimpleEnemySpawner : MonoBehaviour
                 this.MinSpawnTime2 = 0.2f;
             }
             // Values 0, 100, 200 and 7 each give a 1 in 350 chance per spawn.
-            int bonusRoll = UnityEngine.Random.Range(0, 350);
-            int bonus = bonusRoll;
+            int bonus = UnityEngine.Random.Range(0, 350);
             if (bonus == 0)
             {
-                UnityEngine.Object.Instantiate((UnityEngine.Object)this.kingPrefab, (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));
+                UnityEngine.Object.Instantiate(this.kingPrefab, UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, 1, 80)), new Quaternion(0, 0, 0, 0));
             }
             else
             {
                 if (bonus == 100)
                 {
-                    UnityEngine.Object.Instantiate((UnityEngine.Object)this.hartPrefab, (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));
+                    UnityEngine.Object.Instantiate(this.hartPrefab, UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, 1, 80)), new Quaternion(0, 0, 0, 0));
                 }
                 else
                 {
                     if (bonus == 200)
                     {
-                        UnityEngine.Object.Instantiate((UnityEngine.Object)this.tresurePrefab, (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));
+                        UnityEngine.Object.Instantiate(this.tresurePrefab, UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, 1, 80)), new Quaternion(0, 0, 0, 0));
                     }
                     else
                     {
                         if (bonus == 7)
                         {
-                            UnityEngine.Object.Instantiate((UnityEngine.Object)this.starPrefab, (Vector3)UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, (float)1, (float)80)), (Quaternion)new Quaternion((float)0, (float)0, (float)0, (float)0));
+                            UnityEngine.Object.Instantiate(this.starPrefab, UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(randPoint, 1, 80)), new Quaternion(0, 0, 0, 0));
                         }
                     }
                 }

@@ -29,10 +29,10 @@ public class PlayerHud : MonoBehaviour
         // NowScore is saved at death, before the delay, for the result scene to read.
         PlayerPrefs.SetInt("NowScore", this.score);
         // The old record is read before any write, so the comparison uses the previous best.
-        int highScore = (int)PlayerPrefs.GetInt("Player HighScore");
+        int highScore = PlayerPrefs.GetInt("Player HighScore");
         // This wait is only a pause after death. Use StartCoroutine to run it, because calling it
         // directly would do nothing.
-        yield return (object)new WaitForSeconds(4f);
+        yield return new WaitForSeconds(4f);
         if (this.score > highScore)
         {
             PlayerPrefs.SetInt("Player HighScore", this.score);
@@ -50,15 +50,14 @@ public class PlayerHud : MonoBehaviour
         // Integer division on sw and sh drops any remainder.
         this.sw = Screen.width;
         this.sh = Screen.height;
-        GUI.BeginGroup((Rect)new Rect((float)(this.sw / 3 * 2), (float)(this.sh / 100), (float)(this.sw / 3), (float)(this.sh / 20)));
-        Rect screenRect = (Rect)new Rect((float)0, (float)0, (float)(this.sw / 3), (float)(this.sh / 20));
-        GUI.DrawTexture((Rect)screenRect, (Texture)this.bgImage, (ScaleMode)ScaleMode.StretchToFill, (bool)true, (float)10f);
-        GUI.BeginGroup((Rect)new Rect((float)2, (float)2, (float)(this.sw / 3 - 4), (float)(this.sh / 20 - 4)));
-        GUI.DrawTexture((Rect)new Rect((float)0, (float)0, (float)(this.sw / 3 - 4), (float)(this.sh / 20 - 4)), (Texture)this.midImage, (ScaleMode)ScaleMode.StretchToFill, (bool)true, (float)10f);
+        GUI.BeginGroup(new Rect(this.sw / 3 * 2, this.sh / 100, this.sw / 3, this.sh / 20));
+        GUI.DrawTexture(new Rect(0, 0, this.sw / 3, this.sh / 20), this.bgImage, ScaleMode.StretchToFill, true, 10f);
+        GUI.BeginGroup(new Rect(2, 2, this.sw / 3 - 4, this.sh / 20 - 4));
+        GUI.DrawTexture(new Rect(0, 0, this.sw / 3 - 4, this.sh / 20 - 4), this.midImage, ScaleMode.StretchToFill, true, 10f);
         // The fill width scales with playerEnergy in 0..1. For example, sw 900 at energy 0.5 gives
         // 150-6 = 144 px.
-        GUI.BeginGroup((Rect)new Rect((float)1, (float)1, (float)(this.playerEnergy * this.sw / 3 - 6), (float)(this.sh / 20 - 6)));
-        GUI.DrawTexture((Rect)new Rect((float)0, (float)0, (float)(this.playerEnergy * this.sw / 3 - 6), (float)(this.sh / 20 - 6)), (Texture)this.fgImage, (ScaleMode)ScaleMode.StretchToFill, (bool)true, (float)10f);
+        GUI.BeginGroup(new Rect(1, 1, this.playerEnergy * this.sw / 3 - 6, this.sh / 20 - 6));
+        GUI.DrawTexture(new Rect(0, 0, this.playerEnergy * this.sw / 3 - 6, this.sh / 20 - 6), this.fgImage, ScaleMode.StretchToFill, true, 10f);
         GUI.EndGroup();
         GUI.EndGroup();
         GUI.EndGroup();
@@ -68,8 +67,8 @@ public class PlayerHud : MonoBehaviour
     {
         // Each hit costs 0.3, so full energy survives three hits: 1, 0.7, 0.4, 0.1, then -0.2 ends
         // the game.
-        this.playerEnergy = (float)(this.playerEnergy - 0.3f);
-        if (!(this.playerEnergy > (float)0))
+        this.playerEnergy -= 0.3f;
+        if (!(this.playerEnergy > 0))
         {
             GameObject.FindWithTag("Player").SendMessage("GameOver");
         }
@@ -77,12 +76,12 @@ public class PlayerHud : MonoBehaviour
 
     public virtual void Heal(float point)
     {
-        this.playerEnergy = (float)(this.playerEnergy + point);
+        this.playerEnergy += point;
         this.GetComponent<AudioSource>().PlayOneShot(this.HealSound, 0.7f);
         // Energy is capped at 1 so the bar never overflows its frame.
-        if (!(this.playerEnergy <= (float)1))
+        if (!(this.playerEnergy <= 1))
         {
-            this.playerEnergy = (float)1;
+            this.playerEnergy = 1;
         }
     }
 
@@ -97,7 +96,7 @@ public class PlayerHud : MonoBehaviour
 
     public PlayerHud()
     {
-        this.playerEnergy = (float)1;
+        this.playerEnergy = 1;
     }
 
     private string state;

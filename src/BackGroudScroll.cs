@@ -11,29 +11,28 @@ public class BackGroudScroll : MonoBehaviour
     public virtual void Update()
     {
         // The step is per frame, not per second, so the scroll rate follows the frame rate.
-        float y = (float)(this.GetComponent<Renderer>().material.mainTextureOffset.y - this.speed);
-        Vector2 vector = (Vector2)this.GetComponent<Renderer>().material.mainTextureOffset;
-        vector.y = y;
-        this.GetComponent<Renderer>().material.mainTextureOffset = (Vector2)vector;
+        Vector2 offset = this.GetComponent<Renderer>().material.mainTextureOffset;
+        offset.y -= this.speed;
+        this.GetComponent<Renderer>().material.mainTextureOffset = offset;
     }
 
     public virtual void SpeedUP()
     {
         // Each stage raises the scroll step and the music pitch together.
         this.speed = 0.008f;
-        this.GetComponent<AudioSource>().pitch = (float)1.1f;
+        this.GetComponent<AudioSource>().pitch = 1.1f;
     }
 
     public virtual void SpeedUP2()
     {
         this.speed = 0.013f;
-        this.GetComponent<AudioSource>().pitch = (float)1.2f;
+        this.GetComponent<AudioSource>().pitch = 1.2f;
     }
 
     public virtual void SpeedUP3()
     {
         this.speed = 0.018f;
-        this.GetComponent<AudioSource>().pitch = (float)1.3f;
+        this.GetComponent<AudioSource>().pitch = 1.3f;
     }
 
     public virtual void Main()
@@ -44,7 +43,7 @@ public class BackGroudScroll : MonoBehaviour
     {
         // Unity fills serialized fields after construction, so a value set in the Inspector
         // replaces this 3.
-        this.speed = (float)3;
+        this.speed = 3;
     }
 
     public float speed;

@@ -9,7 +9,7 @@ public class Bullet : MonoBehaviour
 {
     public virtual void OnTriggerEnter(Collider other)
     {
-        UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+        UnityEngine.Object.Destroy(this.gameObject);
     }
 
     public virtual void Main()

@@ -16,7 +16,7 @@ public class ContactHazard : MonoBehaviour
         }
         else
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+            UnityEngine.Object.Destroy(this.gameObject);
         }
     }
 

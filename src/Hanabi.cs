@@ -9,16 +9,16 @@ public class Hanabi : MonoBehaviour
 {
     public virtual void Start()
     {
-        this.Timer = (float)0;
+        this.Timer = 0;
     }
 
     public virtual void Update()
     {
-        this.Timer = (float)(this.Timer + Time.deltaTime);
+        this.Timer += Time.deltaTime;
         // With LifeTime 0 or less, the object goes on the first Update.
         if (this.Timer > this.LifeTime)
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+            UnityEngine.Object.Destroy(this.gameObject);
         }
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Rolling : MonoBehaviour {
 	public float rollSpeed;
-	private object Speed;
+	private float Speed;
 	
 	// Use this for initialization
 	public void Start () {
@@ -13,6 +13,6 @@ public class Rolling : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
-		transform.Rotate (0, (float)Speed, 0);
+		transform.Rotate (0, Speed, 0);
 	}
 }

@@ -9,7 +9,6 @@ public class GameManager : MonoBehaviour {
 	// プレイヤー残量
 	public Texture2D bgImage, midImage, fgImage;
 	public float playerEnergy = 1;
-	int sw, sh;
 
 	public AudioClip HealSound;
 	public AudioClip MoneySound;
@@ -48,7 +47,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void OnGUI() {
-		sw = Screen.width; sh = Screen.height;
+		int sw = Screen.width, sh = Screen.height;
 
 		//power残量
 		GUI.BeginGroup (new Rect (sw / 3 * 2, 10, sw / 3, sh / 20));

@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class HighScoreScreen : MonoBehaviour {
 	public int score;
-	int sw, sh;
 
 	public GUIStyle labelStyle;
 	public GUIStyle labelStyle2;
@@ -16,7 +15,7 @@ public class HighScoreScreen : MonoBehaviour {
 	public void OnGUI(){
 
 		// Positions are fractions of the screen size, read each time it is drawn.
-		sw = Screen.width; sh = Screen.height;
+		int sw = Screen.width, sh = Screen.height;
 		GUI.Label(new Rect(0, sh/5, sw, sh/6),"HIGH SCORE",labelStyle);
 		GUI.Label(new Rect(0, sh/3, sw, sh/6),""+ score ,labelStyle2);
 

@@ -5,10 +5,8 @@ public class StartMenuButton : MonoBehaviour {
 	//ボタンをタップしたらメインシーンをロード
 	public GUISkin skin;
 	
-	int sh, sw;
-
 	public void OnGUI() {
-		sh = Screen.height; sw = Screen.width;
+		int sh = Screen.height, sw = Screen.width;
 		GUI.skin = skin;
 
 		// The label is empty, so the skin's button texture has to show what the button is.

@@ -182,7 +182,7 @@ public class RuleTests : GameTest
         {
             Engine.Frame(0.5f);
         }
-        Assert.Equal(800, (float)Spawner.EnemyCounter);
+        Assert.Equal(800, Spawner.EnemyCounter);
     }
 
     // The spawn rolls the x, the enemy and then the bonus: 0, 100, 200, 7 and (EnemySpawn only) 8 bring one.
